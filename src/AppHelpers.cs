@@ -598,36 +598,36 @@ public static class AppHelpers {
             return string.Empty;
         }
 
-        text = text.Replace(bhv(-2044509798), bhv(-2044717307), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509804), bhv(-2044508675), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509789), bhv(-2044508900), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509762), bhv(-2044508818), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509875), bhv(-2044508894), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509864), bhv(-2044508798), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509865), bhv(-2044509474), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509854), bhv(-2044508757), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509839), bhv(-2044508752), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509940), bhv(-2044508809), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509925), bhv(-2044509496), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509930), bhv(-2044508839), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509915), bhv(-2044509465), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044509904), bhv(-2044510140), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506417), bhv(-2044509556), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506406), bhv(-2044509649), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506391), bhv(-2044509643), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506396), bhv(-2044509583), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506381), bhv(-2044509564), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506482), bhv(-2044509215), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506467), bhv(-2044509510), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506456), bhv(-2044509629), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506457), bhv(-2044509221), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506446), bhv(-2044509690), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506559), bhv(-2044509592), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506532), bhv(-2044509194), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506517), bhv(-2044509705), StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506522), string.Empty, StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506512), string.Empty, StringComparison.OrdinalIgnoreCase);
-        text = text.Replace(bhv(-2044506613), string.Empty, StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509798), bhv(-2044717307), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509804), bhv(-2044508675), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509789), bhv(-2044508900), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509762), bhv(-2044508818), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509875), bhv(-2044508894), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509864), bhv(-2044508798), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509865), bhv(-2044509474), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509854), bhv(-2044508757), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509839), bhv(-2044508752), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509940), bhv(-2044508809), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509925), bhv(-2044509496), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509930), bhv(-2044508839), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509915), bhv(-2044509465), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044509904), bhv(-2044510140), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506417), bhv(-2044509556), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506406), bhv(-2044509649), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506391), bhv(-2044509643), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506396), bhv(-2044509583), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506381), bhv(-2044509564), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506482), bhv(-2044509215), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506467), bhv(-2044509510), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506456), bhv(-2044509629), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506457), bhv(-2044509221), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506446), bhv(-2044509690), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506559), bhv(-2044509592), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506532), bhv(-2044509194), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506517), bhv(-2044509705), StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506522), string.Empty, StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506512), string.Empty, StringComparison.OrdinalIgnoreCase);
+        text = text.ReplaceWithComparison(bhv(-2044506613), string.Empty, StringComparison.OrdinalIgnoreCase);
 
         return text;
     }
@@ -833,7 +833,7 @@ public static class AppHelpers {
         return html;
     }
 
-    public static string ReplaceWithComparison(string text, string oldValue, string newValue, StringComparison comparison) {
+    public static string ReplaceWithComparison(this string text, string oldValue, string newValue, StringComparison comparison) {
         if (text == null) {
             return null;
         }
@@ -1455,7 +1455,7 @@ public static class AppHelpers {
                                 var volume = (ManagementObject)enumerator.Current;
 
                                 if (drive.Equals(volume[bhv(-2044695606)].ToString(), StringComparison.InvariantCultureIgnoreCase)) {
-                                    if (disk[bhv(-2044495971)].ToString().Contains(bhv(-2044495955), StringComparison.InvariantCultureIgnoreCase) || disk[bhv(-2044495942)].ToString().Contains(bhv(-2044496050), StringComparison.InvariantCultureIgnoreCase)) {
+                                    if (disk[bhv(-2044495971)].ToString().IndexOf(bhv(-2044495955), StringComparison.InvariantCultureIgnoreCase) >= 0 || disk[bhv(-2044495942)].ToString().IndexOf(bhv(-2044496050), StringComparison.InvariantCultureIgnoreCase) >= 0) {
                                         found = true;
                                         break;
                                     }

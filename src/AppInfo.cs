@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+
+/// <summary>Informações do programa usadas nas mensagens</summary>
+public static class AppInfo {
+    /// <summary>Nome do produto, usado como título das caixas de mensagem</summary>
+    public static string fxd() => Application.ProductName;
+}
