@@ -495,7 +495,7 @@ public static class AppHelpers {
         text = text.Replace(bhv(-2044509504), bhv(-2044509474));
         text = text.Replace(bhv(-2044509482), bhv(-2044509465));
         text = text.Replace(bhv(-2044509441), bhv(-2044509556));
-        text = text.Replace(bhv(-2044509564), bhv(-2044509540));
+        text = text.Replace(bhv(-2044509540), bhv(-2044509564));
         text = text.Replace(bhv(-2044509523), bhv(-2044509510));
         text = text.Replace(bhv(-2044509518), bhv(-2044509629));
         text = text.Replace(bhv(-2044509605), bhv(-2044509592));
