@@ -19,7 +19,7 @@ public class DateAndVersionTests {
     }
 
     [Fact]
-    public void NetworkTimeIsReadFromTheServersAnswer() {
+    public async Task NetworkTimeIsReadFromTheServersAnswer() {
         byte firstRequestByte = 0;
 
         using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 123))) {
@@ -35,7 +35,7 @@ public class DateAndVersionTests {
             });
 
             var time = AppHelpers.GetNetworkTime("127.0.0.1");
-            answer.Wait();
+            await answer;
 
             Assert.Equal(new DateTime(1900, 1, 1).AddSeconds(3900000000).AddMilliseconds(250), time);
             Assert.Equal(27, firstRequestByte);
