@@ -67,7 +67,7 @@ public class SettingsAndWebTests {
     }
 
     /// <summary>Proxy mínimo em 127.0.0.1: guarda a linha de cada pedido e responde "ok"</summary>
-    private static int StartProxy(List<string> requests) {
+    private static TcpListener StartProxy(List<string> requests) {
         var server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
 
@@ -90,43 +90,49 @@ public class SettingsAndWebTests {
             }
         });
 
-        return ((IPEndPoint)server.LocalEndpoint).Port;
+        return server;
     }
 
     [Fact]
     public void ProxyModeChoosesHowTheRequestGoesOut() {
         var requests = new List<string>();
-        var port = StartProxy(requests);
-        // Endereço que não é local nem existe: só chega por um proxy
-        var url = "http://apphelpers.test/" + bhv(-2044507933);
-        // O endereço do proxy é ProxyHost + separador oculto + ProxyPort; o host já traz a porta e termina em '/'
-        var proxyAddress = $"127.0.0.1:{port}/";
+        var proxy = StartProxy(requests);
 
-        AppHelpers.ProxyMode(bhv(-2044684654));
-        Assert.False(AppHelpers.IsUrlReachable(url, true, false, false));
-        Assert.Empty(requests);
+        try {
+            // Endereço que não é local nem existe: só chega por um proxy
+            var url = "http://apphelpers.test/" + bhv(-2044507933);
+            // O endereço do proxy é ProxyHost + separador oculto + ProxyPort: o host já traz a porta e termina em '/',
+            // e o que o separador e a porta acrescentam fica no caminho, que o proxy não usa
+            var proxyAddress = $"127.0.0.1:{((IPEndPoint)proxy.LocalEndpoint).Port}/";
 
-        AppHelpers.ProxyMode(bhv(-2044716021));
-        AppHelpers.ProxyType("manual");
-        AppHelpers.ProxyHost(proxyAddress);
-        AppHelpers.ProxyPort(string.Empty);
-        Assert.True(AppHelpers.IsUrlReachable(url, true, false, false));
-        Assert.Equal("GET " + url + " HTTP/1.1", requests[0]);
-        var destination = Path.GetTempFileName();
-        Assert.True(AppHelpers.DownloadFile(url, destination, true, false, false, 0));
-        Assert.Equal("ok", File.ReadAllText(destination));
+            AppHelpers.ProxyMode(bhv(-2044684654));
+            Assert.False(AppHelpers.IsUrlReachable(url, true, false, false));
+            Assert.Empty(requests);
 
-        AppHelpers.ProxyMode("registro");
-        AppHelpers.FallbackProxyHost(string.Empty);
-        AppHelpers.FallbackProxyPort(string.Empty);
-        Assert.False(AppHelpers.IsUrlReachable(url, true, false, false));
-        Assert.Equal(2, requests.Count);
+            AppHelpers.ProxyMode(bhv(-2044716021));
+            AppHelpers.ProxyType("manual");
+            AppHelpers.ProxyHost(proxyAddress);
+            AppHelpers.ProxyPort(string.Empty);
+            Assert.True(AppHelpers.IsUrlReachable(url, true, false, false));
+            Assert.Equal("GET " + url + " HTTP/1.1", requests[0]);
+            var destination = Path.GetTempFileName();
+            Assert.True(AppHelpers.DownloadFile(url, destination, true, false, false, 0));
+            Assert.Equal("ok", File.ReadAllText(destination));
 
-        AppHelpers.FallbackProxyHost(proxyAddress);
-        AppHelpers.FallbackProxyPort("x");
-        Assert.True(AppHelpers.IsUrlReachable(url, true, false, false));
-        Assert.True(AppHelpers.DownloadFile(url, destination, true, false, false, 0));
-        Assert.Equal(4, requests.Count);
+            AppHelpers.ProxyMode("registro");
+            AppHelpers.FallbackProxyHost(string.Empty);
+            AppHelpers.FallbackProxyPort(string.Empty);
+            Assert.False(AppHelpers.IsUrlReachable(url, true, false, false));
+            Assert.Equal(2, requests.Count);
+
+            AppHelpers.FallbackProxyHost(proxyAddress);
+            AppHelpers.FallbackProxyPort("x");
+            Assert.True(AppHelpers.IsUrlReachable(url, true, false, false));
+            Assert.True(AppHelpers.DownloadFile(url, destination, true, false, false, 0));
+            Assert.Equal(4, requests.Count);
+        } finally {
+            proxy.Stop();
+        }
     }
 
     [Fact]
