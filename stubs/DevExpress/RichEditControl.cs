@@ -15,7 +15,8 @@ namespace DevExpress.XtraRichEdit {
 
         public Document Document { get; }
 
-        public RichEditCommand CreateCommand(RichEditCommandId commandId) => new(this, commandId);
+        /// <summary>O único comando que existe aqui é o da numeração</summary>
+        public RichEditCommand CreateCommand(RichEditCommandId commandId) => new(this);
     }
 }
 
@@ -92,18 +93,10 @@ namespace DevExpress.XtraRichEdit.Commands {
     public class RichEditCommand {
         private static readonly Regex numberPrefix = new(@"^\d+\. ");
         private readonly RichEditControl editor;
-        private readonly RichEditCommandId commandId;
 
-        public RichEditCommand(RichEditControl editor, RichEditCommandId commandId) {
-            this.editor = editor;
-            this.commandId = commandId;
-        }
+        public RichEditCommand(RichEditControl editor) => this.editor = editor;
 
         public void Execute() {
-            if (commandId != RichEditCommandId.ToggleNumberingListItem) {
-                return;
-            }
-
             var selection = editor.Document.Selection;
             var first = selection.Start.ToInt();
             var last = first + Math.Max(selection.Length - 1, 0);
