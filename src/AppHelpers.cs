@@ -1122,7 +1122,7 @@ public static class AppHelpers {
             range = range.Replace(bhv(-2044717307), string.Empty);
 
             if (range.Contains('-')) {
-                var start = float.Parse(range.Substring(0, range.IndexOf(bhv(-2044717681), StringComparison.CurrentCulture) - 1));
+                var start = float.Parse(range.Substring(0, range.IndexOf(bhv(-2044717681), StringComparison.CurrentCulture)));
 
                 var end = float.Parse(range.Substring(range.IndexOf(bhv(-2044717681), StringComparison.CurrentCulture) + 1, range.Length - range.IndexOf(bhv(-2044717681), StringComparison.CurrentCulture) - 1));
 

@@ -75,11 +75,11 @@ public class TextTests {
         Assert.Equal("7", AppHelpers.ExpandNumericRange("7"));
         Assert.Equal(string.Empty, AppHelpers.ExpandNumericRange("1-x"));
         Assert.Equal(string.Empty, AppHelpers.ExpandNumericRange(null));
-        // O início fica antes do caractere que precede o separador; o fim começa logo após o primeiro caractere do
-        // separador. Com o stand-in, o resto do separador são dígitos, e o sufixo "e-9" faz dele um número (2,04...)
+        // O início é tudo antes do separador; o fim começa logo após o primeiro caractere do separador. Com o
+        // stand-in, o resto do separador são dígitos, e o sufixo "e-8" faz dele um número (20,4...)
         var separator = bhv(-2044717681);
-        Assert.Equal("1" + bhv(-2044603339) + "2", AppHelpers.ExpandNumericRange("1 " + separator + "e-9"));
-        Assert.Equal(string.Empty, AppHelpers.ExpandNumericRange("5 " + separator + "e-9"));
+        Assert.Equal(string.Join(bhv(-2044603339), "10", "11", "12", "13", "14", "15", "16", "17", "18", "19", "20"), AppHelpers.ExpandNumericRange("10" + separator + "e-8"));
+        Assert.Equal(string.Empty, AppHelpers.ExpandNumericRange("25" + separator + "e-8"));
     }
 
     [Fact]
