@@ -117,6 +117,10 @@ public static class AppHelpers {
         do {
             if (IsFileLocked(path)) {
                 count++;
+
+                if (count < attempts) {
+                    Thread.Sleep(1000);
+                }
             } else {
                 return true;
             }

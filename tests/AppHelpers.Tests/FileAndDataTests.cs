@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml;
 using Xunit;
 using static StringDecryptor;
@@ -47,10 +48,13 @@ public class FileAndDataTests {
     public void LockedFilesAreSeenUntilReleased() {
         var path = Path.GetTempFileName();
 
-        using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) {
+        using (var stream = new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) {
             Assert.True(AppHelpers.IsFileLocked(path));
             Assert.True(AppHelpers.IsFileInUse(path));
             Assert.False(AppHelpers.WaitForFileUnlock(path, 3));
+            // Entre as tentativas há uma espera: o arquivo liberado nesse meio tempo é visto
+            Task.Delay(300).ContinueWith(task => stream.Dispose());
+            Assert.True(AppHelpers.WaitForFileUnlock(path, 3));
         }
 
         Assert.False(AppHelpers.IsFileLocked(path));
