@@ -2273,6 +2273,10 @@ public static class AppHelpers {
         } catch (Exception ex) {
             reachable = false;
 
+            if (showProgress) {
+                progress.Close();
+            }
+
             if (showErrors) {
                 MessageBox.Show(bhv(-2044496633) + Environment.NewLine + ex.Message, AppInfo.fxd(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 using static StringDecryptor;
@@ -106,7 +108,9 @@ public class SettingsAndWebTests {
             var proxyAddress = $"127.0.0.1:{((IPEndPoint)proxy.LocalEndpoint).Port}/";
 
             AppHelpers.ProxyMode(bhv(-2044684654));
-            Assert.False(AppHelpers.IsUrlReachable(url, true, false, false));
+            // O pedido falha com a janela de andamento aberta, e ela é fechada mesmo assim
+            Assert.False(AppHelpers.IsUrlReachable(url, true, true, false));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is ProgressForm);
             Assert.Empty(requests);
 
             AppHelpers.ProxyMode(bhv(-2044716021));
