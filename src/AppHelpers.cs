@@ -689,16 +689,16 @@ public static class AppHelpers {
             builder.AppendFormat(bhv(-2044506971), sourceUrl);
         }
 
-        var htmlStart = builder.Length;
+        var htmlStart = Encoding.UTF8.GetByteCount(builder.ToString());
         builder.Append(header);
 
-        var fragmentStart = builder.Length;
+        var fragmentStart = Encoding.UTF8.GetByteCount(builder.ToString());
         builder.Append(html);
 
-        var fragmentEnd = builder.Length;
+        var fragmentEnd = Encoding.UTF8.GetByteCount(builder.ToString());
         builder.Append(bhv(-2044507064));
 
-        var htmlEnd = builder.Length;
+        var htmlEnd = Encoding.UTF8.GetByteCount(builder.ToString());
         builder.Replace(bhv(-2044507129), FormatOffset(htmlStart));
         builder.Replace(bhv(-2044507113), FormatOffset(htmlEnd));
         builder.Replace(bhv(-2044507097), FormatOffset(fragmentStart));
