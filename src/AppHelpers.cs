@@ -1588,6 +1588,10 @@ public static class AppHelpers {
         try {
             var birthDate = DateTime.ParseExact(date, format, new CultureInfo(bhv(-2044718938)));
             age = DateTime.Now.Year - birthDate.Year;
+
+            if (birthDate.AddYears(age) > DateTime.Today) {
+                age--;
+            }
         } catch (Exception) {
             age = -1;
         }
