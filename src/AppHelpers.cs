@@ -433,8 +433,8 @@ public static class AppHelpers {
         double blue, green, red;
 
         var sourceData = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        var pixels = new byte[sourceData.Stride * sourceData.Height];
-        Marshal.Copy(sourceData.Scan0, pixels, 0, pixels.Length);
+        var pixels = new byte[(sourceData.Stride * sourceData.Height + 2) / 3 * 3];
+        Marshal.Copy(sourceData.Scan0, pixels, 0, sourceData.Stride * sourceData.Height);
         image.UnlockBits(sourceData);
 
         var factor = Math.Pow((100 + contrast) / 100.0, 2);
@@ -469,7 +469,7 @@ public static class AppHelpers {
 
         var result = new Bitmap(image.Width, image.Height);
         var resultData = result.LockBits(new Rectangle(0, 0, result.Width, result.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-        Marshal.Copy(pixels, 0, resultData.Scan0, pixels.Length);
+        Marshal.Copy(pixels, 0, resultData.Scan0, resultData.Stride * resultData.Height);
         result.UnlockBits(resultData);
 
         return result;

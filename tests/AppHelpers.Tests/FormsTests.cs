@@ -162,6 +162,11 @@ public class FormsTests {
         var softer = image.AdjustContrast(-50);
         Assert.Equal(Color.FromArgb(95, 120, 145).ToArgb(), softer.GetPixel(0, 0).ToArgb());
         Assert.Equal(Color.FromArgb(159, 127, 95).ToArgb(), softer.GetPixel(3, 0).ToArgb());
+
+        // Com largura 5 cada linha leva um byte de enchimento, e o último pixel também é ajustado
+        var padded = new Bitmap(5, 2, PixelFormat.Format24bppRgb);
+        padded.SetPixel(4, 1, Color.FromArgb(200, 100, 0));
+        Assert.Equal(Color.FromArgb(255, 17, 0).ToArgb(), padded.AdjustContrast(100).GetPixel(4, 1).ToArgb());
     }
 
     [Fact]
