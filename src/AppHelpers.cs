@@ -1376,7 +1376,7 @@ public static class AppHelpers {
         data[0] = 27;
 
         var endPoint = new IPEndPoint(Dns.GetHostEntry(ntpServer).AddressList[0], 123);
-        var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { SendTimeout = 4000, ReceiveTimeout = 4000 };
+        using var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { SendTimeout = 4000, ReceiveTimeout = 4000 };
 
         socket.Connect(endPoint);
         socket.Send(data);
@@ -1394,7 +1394,7 @@ public static class AppHelpers {
         string result;
 
         try {
-            var client = new HttpClient(new HttpClientHandler { ClientCertificateOptions = ClientCertificateOption.Manual });
+            using var client = new HttpClient(new HttpClientHandler { ClientCertificateOptions = ClientCertificateOption.Manual });
             var uri = new Uri(url);
             var body = new StringContent(content, Encoding.UTF8, bhv(-2044507901));
             result = client.PostAsync(uri, body).Result.StatusCode.ToString();
@@ -1566,7 +1566,7 @@ public static class AppHelpers {
         FallbackProxyPort(string.Empty);
 
         try {
-            var key = Registry.CurrentUser.OpenSubKey(bhv(-2044496665), false);
+            using var key = Registry.CurrentUser.OpenSubKey(bhv(-2044496665), false);
 
             if (key != null && key.GetValue(bhv(-2044496711)) != null) {
                 var server = key.GetValue(bhv(-2044496711)).ToString();
@@ -1710,7 +1710,7 @@ public static class AppHelpers {
 
     public static string RemoveLastWord(string text) {
         try {
-            return text.Trim().Replace(GetLastWord(text), string.Empty).Trim();
+            return text.Trim().Substring(0, text.Trim().Length - GetLastWord(text).Length).Trim();
         } catch {
             return string.Empty;
         }
