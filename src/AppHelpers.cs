@@ -144,14 +144,14 @@ public static class AppHelpers {
     /// <param name="sender">Caixa de seleção</param>
     public static void AcknowledgeCheckBox(object sender) {
         if ((sender as CheckBox).Checked) {
-            MessageBox.Show(bhv(-2044508179), AppInfo.fxd());
+            MessageBox.Show(bhv(-2044508179), AppInfo.ProductName());
             (sender as CheckBox).Checked = true;
         }
     }
 
     /// <summary>Pede se tem certeza de que deseja executar a ação do controle selecionado (tem que estar após a execução da ação do controle)</summary>
     public static bool ConfirmYesNo() {
-        if (MessageBox.Show(bhv(-2044508322), AppInfo.fxd(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+        if (MessageBox.Show(bhv(-2044508322), AppInfo.ProductName(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
             return true;
         }
 
@@ -164,8 +164,8 @@ public static class AppHelpers {
         var folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + bhv(-2044508299);
 
         if (!Directory.Exists(folder)) {
-            MessageBox.Show(bhv(-2044508411) + Environment.NewLine + bhv(-2044508986), AppInfo.fxd(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            MessageBox.Show(bhv(-2044509031), AppInfo.fxd());
+            MessageBox.Show(bhv(-2044508411) + Environment.NewLine + bhv(-2044508986), AppInfo.ProductName(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(bhv(-2044509031), AppInfo.ProductName());
             Application.Exit();
         }
 
@@ -2185,7 +2185,7 @@ public static class AppHelpers {
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12 | SecurityProtocolType.Tls13;
 
                 if (showProgress) {
-                    progress.aok(bhv(-2044496532));
+                    progress.SetMessage(bhv(-2044496532));
                     progress.Show();
                     progress.Update();
                 }
@@ -2259,7 +2259,7 @@ public static class AppHelpers {
                 }
             } else if (IsValidUrl(url)) {
                 if (showProgress) {
-                    progress.aok(bhv(-2044496532));
+                    progress.SetMessage(bhv(-2044496532));
                     progress.Show();
                     progress.Update();
                 }
@@ -2282,7 +2282,7 @@ public static class AppHelpers {
             }
 
             if (showErrors) {
-                MessageBox.Show(bhv(-2044496633) + Environment.NewLine + ex.Message, AppInfo.fxd(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(bhv(-2044496633) + Environment.NewLine + ex.Message, AppInfo.ProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -2328,7 +2328,7 @@ public static class AppHelpers {
         }
 
         if (showProgress) {
-            progress.aok(bhv(-2044496588));
+            progress.SetMessage(bhv(-2044496588));
             progress.Show();
             progress.Update();
         }

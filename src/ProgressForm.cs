@@ -15,5 +15,5 @@ public class ProgressForm : Form {
     }
 
     /// <summary>Define o texto mostrado na janela</summary>
-    public void aok(string text) => messageLabel.Text = text;
+    public void SetMessage(string text) => messageLabel.Text = text;
 }
