@@ -1358,7 +1358,7 @@ public static class AppHelpers {
         try {
             using (var key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(bhv(-2044507663))) {
                 if (key != null && key.GetValue(bhv(-2044507717)) != null) {
-                    return bhv(-2044507831) + GetWindowsVersionName((int)key.GetValue(bhv(-2044507717)));
+                    return bhv(-2044507831) + GetFrameworkVersionName((int)key.GetValue(bhv(-2044507717)));
                 }
 
                 return bhv(-2044507838);
@@ -2491,9 +2491,9 @@ public static class AppHelpers {
         }
     }
 
-    /// <summary>Converte o número de release lido do registro no nome da versão</summary>
+    /// <summary>Converte o número de release do .NET Framework lido do registro no nome da versão</summary>
     /// <param name="release">Número de release</param>
-    internal static string GetWindowsVersionName(int release) {
+    internal static string GetFrameworkVersionName(int release) {
         if (release >= 461808) {
             return bhv(-2044497166);
         }
