@@ -638,7 +638,7 @@ public static class AppHelpers {
 
     public static string ToTenthsString(string value, string defaultValue) {
         try {
-            var tenths = Math.Round((double)(float.Parse(value) * 10f));
+            var tenths = Math.Round(float.Parse(value) * 10f);
             return tenths.ToString(CultureInfo.InvariantCulture);
         } catch {
             return defaultValue;
@@ -957,12 +957,8 @@ public static class AppHelpers {
 
     public static double GetFormDpi(Form form) {
         try {
-            var graphics = form.CreateGraphics();
-
-            try {
+            using (var graphics = form.CreateGraphics()) {
                 return graphics.DpiX;
-            } finally {
-                graphics.Dispose();
             }
         } catch {
             return 96.0;
@@ -1067,17 +1063,10 @@ public static class AppHelpers {
             form.StartPosition = FormStartPosition.Manual;
             form.Location = location;
 
-            var screen = Screen.FromControl(form);
+            var bounds = Screen.FromControl(form).Bounds;
 
-            var bounds = screen.Bounds;
-            var top = bounds.Height / 2 - form.Height / 2;
-            bounds = screen.Bounds;
-            form.Top = bounds.Top + top;
-
-            bounds = screen.Bounds;
-            var left = bounds.Width / 2 - form.Width / 2;
-            bounds = screen.Bounds;
-            form.Left = bounds.Left + left;
+            form.Top = bounds.Top + bounds.Height / 2 - form.Height / 2;
+            form.Left = bounds.Left + bounds.Width / 2 - form.Width / 2;
         } else {
             form.StartPosition = FormStartPosition.CenterScreen;
         }
@@ -1183,9 +1172,8 @@ public static class AppHelpers {
 
         if (text.Length > 1) {
             var first = char.ToUpper(text[0]).ToString();
-            var rest = text;
 
-            return first + rest.Substring(1, rest.Length - 1);
+            return first + text.Substring(1, text.Length - 1);
         }
 
         return text.ToUpper();
@@ -1303,14 +1291,13 @@ public static class AppHelpers {
     public static string BuildGroupedQuery(string values, string groups) {
         var result = string.Empty;
 
-        List<string> groupList, distinctGroups;
         int groupIndex, itemIndex, index;
         string items;
         int count;
 
         var valueList = new List<string>();
-        groupList = new List<string>();
-        distinctGroups = new List<string>();
+        var groupList = new List<string>();
+        var distinctGroups = new List<string>();
 
         try {
             valueList.AddRange(values.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries));
@@ -1609,11 +1596,10 @@ public static class AppHelpers {
     public static bool IsSecondaryProcessRunning() => Process.GetProcessesByName(bhv(-2044496790)).Length != 0;
 
     public static bool MatchesUnorderedList(string first, string second) {
-        List<string> secondItems;
         int index;
 
         var firstItems = new List<string>();
-        secondItems = new List<string>();
+        var secondItems = new List<string>();
         var equal = true;
 
         try {
@@ -1724,12 +1710,7 @@ public static class AppHelpers {
     /// </returns>
     public static bool IsProcessRunning(string processName) {
         try {
-            Process[] processes = Process.GetProcessesByName(processName);
-
-            return processes.Length switch {
-                0 => false,
-                _ => true
-            };
+            return Process.GetProcessesByName(processName).Length != 0;
         } catch {
             return false;
         }
@@ -2487,7 +2468,7 @@ public static class AppHelpers {
             GetLocalTime(ref time);
             return new DateTime(time.Year, time.Month, time.Day);
         } catch {
-            return new DateTime(1, 1, 1);
+            return DateTime.MinValue;
         }
     }
 
